@@ -1,4 +1,3 @@
-using interf;
 
 namespace interfaces
 {

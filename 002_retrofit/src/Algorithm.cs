@@ -303,7 +303,7 @@ namespace retrofit
             for (int i = 0; i < 11; ++i)
             {
                 double[] cross_factor = new double[12];
-                if (interfaces.Keyword.m_factorBaseEnergy[i] != Keyword.energy_cat_t.none)
+                if (interfaces.Keyword.m_factorBaseEnergy[i] != Keyword.energy_cat_t.NUM_ECT)
                 {
                     // Relative change of the measure's own base energy, e.g. baseline 100 and
                     // measure result 80 give -0.2.
@@ -348,14 +348,14 @@ namespace retrofit
             int[] dim = new int[1];
             // The first query uses an all-zero index, the second the index with operating hour set
             // to 1.
-            Output conser = m_query.queryTable(Keyword.table_t.measure_baseline, building_type, dim, err_list);
+            Output conser = m_query.queryTable(Keyword.table_t.Baseline_TT, building_type, dim, err_list);
 
             dim = new int[1];
             {
                 dim[0] = 1;
             }// operating hour == 1 denoted baseline
 
-            Output baseLine = m_query.queryTable(Keyword.table_t.measure_baseline, building_type, dim, err_list);
+            Output baseLine = m_query.queryTable(Keyword.table_t.Baseline_TT, building_type, dim, err_list);
 
             // Only end uses 0 and 3 are scaled by the ratio of the two queries; end use 5 is then
             // forced to zero.
@@ -383,11 +383,11 @@ namespace retrofit
             Output out1 = new Output();
             Output out2 = new Output();
             // Warehouse envolope, refrigeration, heat recovery, lighting controls, and efficient equipment
-            out_list[6] = m_query.queryTable(Keyword.table_t.measure_base_gworld, building_type, input.m_inputIndex, err_list);
-            out_list[5] = m_query.queryTable(Keyword.table_t.measure_refrig, building_type, input.m_inputIndex, err_list);
-            out_list[4] = m_query.queryTable(Keyword.table_t.measure_heat_recov, building_type, input.m_inputIndex, err_list);
-            out_list[7] = m_query.queryTable(Keyword.table_t.measure_lighting, building_type, input.m_inputIndex, err_list);
-            out_list[10] = m_query.queryTable(Keyword.table_t.measure_equipment, building_type, input.m_inputIndex, err_list);
+            out_list[6] = m_query.queryTable(Keyword.table_t.ExtLighting_TT, building_type, input.m_inputIndex, err_list);
+            out_list[5] = m_query.queryTable(Keyword.table_t.IntEquipment_TT, building_type, input.m_inputIndex, err_list);
+            out_list[4] = m_query.queryTable(Keyword.table_t.IntLight_TT, building_type, input.m_inputIndex, err_list);
+            out_list[7] = m_query.queryTable(Keyword.table_t.Refrigeration_TT, building_type, input.m_inputIndex, err_list);
+            out_list[10] = m_query.queryTable(Keyword.table_t.Fan_TT, building_type, input.m_inputIndex, err_list);
 
             // care must be taken to choose the hot water heating end use of the first input group
             // extract hot water end use
@@ -399,7 +399,7 @@ namespace retrofit
 
             // Slot 11 holds the baseline used as the reference for every relative change in the
             // later steps.
-            out_list[11] = m_query.queryTable(Keyword.table_t.measure_baseline, building_type, dim, err_list);
+            out_list[11] = m_query.queryTable(Keyword.table_t.Baseline_TT, building_type, dim, err_list);
         }
 
 
@@ -422,28 +422,28 @@ namespace retrofit
             List<Keyword.energy_cat_t> energy_list = createHvacEnergyList();
 
             // HVAC related
-            temp_list = queryTableList(building_type, input, Keyword.table_t.measure_envolope, err_list);
+            temp_list = queryTableList(building_type, input, Keyword.table_t.Envelope_TT, err_list);
             // Slots 0 to 3 hold envelope, lighting power, infiltration and roof results;
             // processHVAC takes direct differences for exactly these four.
-            out_list[0] = interpolateEnergy(input, temp_list, Keyword.keyword_t.by_envelope_wall_uvt, energy_list, err_list);
+            out_list[0] = interpolateEnergy(input, temp_list, Keyword.keyword_t.KWT_030102, energy_list, err_list);
 
-            temp_list = queryTableList(building_type, input, Keyword.table_t.measure_roof, err_list);
-            out_list[3] = interpolateEnergy(input, temp_list, Keyword.keyword_t.by_roof_uvt, energy_list, err_list);
+            temp_list = queryTableList(building_type, input, Keyword.table_t.Roof_TT, err_list);
+            out_list[3] = interpolateEnergy(input, temp_list, Keyword.keyword_t.KWT_030302, energy_list, err_list);
 
-            temp_list = queryTableList(building_type, input, Keyword.table_t.measure_infiltration, err_list);
-            out_list[2] = interpolateEnergy(input, temp_list, Keyword.keyword_t.by_fvt_infiltr, energy_list, err_list);
+            temp_list = queryTableList(building_type, input, Keyword.table_t.Infiltration_TT, err_list);
+            out_list[2] = interpolateEnergy(input, temp_list, Keyword.keyword_t.KWT_030201, energy_list, err_list);
 
-            temp_list = queryTableList(building_type, input, Keyword.table_t.measure_ltp, err_list);
+            temp_list = queryTableList(building_type, input, Keyword.table_t.Window_TT, err_list);
             // Slot 1 holds the interpolated lighting power result and slot 2 infiltration,
             // matching the fix_window rule applied to table 2.
-            out_list[1] = interpolateEnergy(input, temp_list, Keyword.keyword_t.by_ltp, energy_list, err_list);
+            out_list[1] = interpolateEnergy(input, temp_list, Keyword.keyword_t.KWT_030401, energy_list, err_list);
 
             // none HVAC related
-            temp_list = queryTableList(building_type, input, Keyword.table_t.measure_swh, err_list);
-            out_list[8] = interpolateEnergy(input, temp_list, Keyword.keyword_t.by_swhrefs, energy_list, err_list);
+            temp_list = queryTableList(building_type, input, Keyword.table_t.Heating_TT, err_list);
+            out_list[8] = interpolateEnergy(input, temp_list, Keyword.keyword_t.KWT_050101, energy_list, err_list);
 
-            temp_list = queryTableList(building_type, input, Keyword.table_t.measure_air_vent, err_list);
-            out_list[9] = interpolateEnergy(input, temp_list, Keyword.keyword_t.by_vre_ratio, energy_list, err_list);
+            temp_list = queryTableList(building_type, input, Keyword.table_t.Cooling_TT, err_list);
+            out_list[9] = interpolateEnergy(input, temp_list, Keyword.keyword_t.KWT_050201, energy_list, err_list);
         }
 
         /// <summary>
@@ -455,11 +455,11 @@ namespace retrofit
             // The order here decides which end-use indices are interpolated; other end uses keep
             // the value from the first queried table.
             List<Keyword.energy_cat_t> energy_list = new List<Keyword.energy_cat_t>();
-            energy_list.Add(Keyword.energy_cat_t.hea);
-            energy_list.Add(Keyword.energy_cat_t.col);
-            energy_list.Add(Keyword.energy_cat_t.vnt);
-            energy_list.Add(Keyword.energy_cat_t.fan);
-            energy_list.Add(Keyword.energy_cat_t.pum);
+            energy_list.Add(Keyword.energy_cat_t.Heating_ECT);
+            energy_list.Add(Keyword.energy_cat_t.Cooling_ECT);
+            energy_list.Add(Keyword.energy_cat_t.CoolingTower_ECT);
+            energy_list.Add(Keyword.energy_cat_t.Fan_ECT);
+            energy_list.Add(Keyword.energy_cat_t.Pump_ECT);
             return energy_list;
         }
 
@@ -503,8 +503,8 @@ namespace retrofit
                 return out1;
             }
 
-            if ((interfaces.interf.BEE_enumMeasureInputType[(int)kws[0]] == interfaces.interf.BEE_Input_T.discrete)
-                || (interfaces.interf.BEE_enumMeasureInputType[(int)kws[1]] == interfaces.interf.BEE_Input_T.discrete))
+            if ((interfaces.interf.BEE_enumMeasureInputType[(int)kws[0]] == interfaces.interf.BEE_Input_T.BIT_STR)
+                || (interfaces.interf.BEE_enumMeasureInputType[(int)kws[1]] == interfaces.interf.BEE_Input_T.BIT_STR))
             {
                 err_list.Add("Can not interpolate discrete ECM variable. Please check your interpolation method.");
                 return out1;
@@ -572,7 +572,7 @@ namespace retrofit
             // early returns hand it back unchanged.
             out1 = out_list[0];
             // qc - quantity of components
-            if (interfaces.interf.BEE_enumMeasureInputType[(int)kw] == interfaces.interf.BEE_Input_T.discrete)
+            if (interfaces.interf.BEE_enumMeasureInputType[(int)kw] == interfaces.interf.BEE_Input_T.BIT_STR)
             {
                 err_list.Add("Can not interpolate discrete ECM variable. Please check your interpolation method.");
                 return out1;

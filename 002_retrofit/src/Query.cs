@@ -278,15 +278,15 @@ namespace retrofit
             // Doubling embedded quotes keeps the building type inside one Jet string literal. A
             // null building type matches "". For example, "Office" gives BuildingType = "Office".
             string condition = "BuildingType = \"" + (building_type ?? "").Replace("\"", "\"\"") + "\"";
-            if (table == interfaces.Keyword.table_t.KW_TABLE_RTU)//refrigerator
+            if (table == interfaces.Keyword.table_t.Baseline_TT)//refrigerator
             {
                 // For this table only kw_idx[0] is used, and it must be present.
                 condition = condition + " and HasRefrigeration = " + kw_idx[0];
             }
-            else if (table == interfaces.Keyword.table_t.KW_TABLE_LIGHTING ||
-                table == interfaces.Keyword.table_t.KW_TABLE_HVAC ||
-                table == interfaces.Keyword.table_t.KW_TABLE_ENVELOPE ||
-                table == interfaces.Keyword.table_t.KW_TABLE_HW)
+            else if (table == interfaces.Keyword.table_t.IntLight_TT ||
+                table == interfaces.Keyword.table_t.IntEquipment_TT ||
+                table == interfaces.Keyword.table_t.ExtLighting_TT ||
+                table == interfaces.Keyword.table_t.Refrigeration_TT)
             {
                 // These four tables are looked up with their measure column fixed at 0.
                 condition = condition + " and M" + interfaces.Keyword.m_table_measure_str[(int)table][0] + " = 0";

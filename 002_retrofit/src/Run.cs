@@ -446,7 +446,7 @@ namespace retrofit
             {
                 bool haveDone = false;
 
-                for (int j = 0; j < interf.BEE_strAnalysisOptions.Length; j++)
+                for (int j = 0; j < interf.BEE_strAnalysisOptions[i].Length; j++)
                 {
                     if (option_str[i] == interf.BEE_strAnalysisOptions[i][j])
                     {
