@@ -66,7 +66,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbDataReader
+    public class OleDbDataReader : IDisposable
     {
         private readonly SqliteDataReader m_reader;
 
@@ -85,6 +85,11 @@ namespace System.Data.OleDb
         public void Close()
         {
             m_reader.Close();
+        }
+
+        public void Dispose()
+        {
+            m_reader.Dispose();
         }
     }
 }

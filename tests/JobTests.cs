@@ -70,6 +70,30 @@ namespace tests
         }
 
         [Fact]
+        public void RunKeepsDefaultsForWallAndWindowAreasOfZero()
+        {
+            Sample.Initialize(0);
+            string[] err = new string[0];
+            double[][][] given = new double[2][][], energy_tot = new double[2][][];
+            double[] economic_out = new double[3];
+            double[] building = Sample.BuildingInput(0);
+            Run.run(economic, metered, building, Sample.Stages(), new double[6], Sample.Costs(),
+                ref given, ref energy_tot, ref economic_out, ref err);
+
+            // Zero wall and window areas mean no manual input.
+            Run.terminateProgram();
+            building[7] = building[8] = 0;
+            Run.initializeProgram(new[] { Sample.Folder }, building, Sample.Options(0), ref err);
+            double[][][] none = new double[2][][];
+            Run.run(economic, metered, building, Sample.Stages(), new double[6], Sample.Costs(),
+                ref none, ref energy_tot, ref economic_out, ref err);
+
+            Assert.True(none[0][0][6] > 0);
+            Assert.Equal(given[0][0][6], none[0][0][6], 6);
+            Assert.Equal(given[0][0][8], none[0][0][8], 6);
+        }
+
+        [Fact]
         public void SingleEcmFillsARowForEachChangedMeasure()
         {
             Sample.Initialize(0);
@@ -159,6 +183,10 @@ namespace tests
             Assert.Equal(2 * 1100 + Algorithm.calculateDiscountSum(20, 0.05, 20), result[1], 6);
             Assert.Equal(2200 / (1000d - 20), result[2], 6);
             Assert.Empty(err);
+
+            // No discounting: the yearly O&M over the 20 years.
+            result = Run.runEconomic(stages, new double[] { 0, 20 }, Sample.Costs(), new double[] { -1000, 0, 0 }, ref err);
+            Assert.Equal(2 * 1100 + 20 * 20, result[1], 6);
 
             Run.runEconomic(stages, economic, Sample.Costs(89), new double[] { -1000, 0, 0 }, ref err);
             Assert.Single(err);

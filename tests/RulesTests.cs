@@ -31,6 +31,8 @@ namespace tests
             Assert.Equal(-1, Input.createAnIdx("3", Keyword.keyword_t.KWT_030101, err));
             Assert.Equal(new[] { 0, 0 }, Input.createLowerUpperIdx("3", Keyword.keyword_t.KWT_030101, err));
             Assert.Single(err);
+            Assert.Equal(new[] { 0, 0 }, Input.createLowerUpperIdx("Brick", Keyword.keyword_t.KWT_030101, err));
+            Assert.Equal(2, err.Count);
         }
 
         [Fact]
@@ -71,8 +73,8 @@ namespace tests
 
             // Energy cost rises: no payback.
             Assert.Equal(999999, Algorithm.payBackPeriod(eco, new double[] { 100, 0, 0 }, new double[] { 10, 0, 0 }, err)[2]);
-            // Savings do not cover the yearly O&M: zero.
-            Assert.Equal(0, Algorithm.payBackPeriod(eco, new double[] { 100, 0, 20 }, new double[] { -10, 0, 0 }, err)[2]);
+            // Savings do not cover the yearly O&M: it never pays back.
+            Assert.Equal(999999, Algorithm.payBackPeriod(eco, new double[] { 100, 0, 20 }, new double[] { -10, 0, 0 }, err)[2]);
             // Up-front cost over net yearly savings.
             double[] result = Algorithm.payBackPeriod(eco, new double[] { 300, 100, 10 }, new double[] { -110, 0, 0 }, err);
             Assert.Equal(4, result[2], 6);

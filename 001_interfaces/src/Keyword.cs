@@ -72,22 +72,22 @@ namespace interfaces
         /// </summary>
         public static string[][] m_table_measure_str = { new string[] { "030101", "030102", "030401" }, new string[] { "030301", "030302" }, new string[] { "030401", "030501", "030601", "030502" }, new string[] { "030201" }, new string[] { "040101" }, new string[] { "070101" }, new string[] { "040401" }, new string[] { "090101" }, new string[] { "050101" }, new string[] { "050201", "050401", "050402", "050501" }, new string[] { "060101", "060102" } };
         /// <summary>
-        /// Indexed by table_t in the same order as m_factorBaseEnergy, giving the fuel each table's
-        /// energy is priced in.
+        /// Indexed by energy_cat_t, like Output.m_energy, giving the fuel each energy category is
+        /// priced in.
         /// </summary>
         public static energy_form_t[] m_energy_form = new energy_form_t[]{
             energy_form_t.Gas_EFT,   //Heating_ECT
             energy_form_t.Electricity_EFT,   //Cooling_ECT
             energy_form_t.Electricity_EFT,   //Fan_ECT
             energy_form_t.Electricity_EFT,   //Pump_ECT
-            energy_form_t.Electricity_EFT,   //InteriorLight_TT
-            energy_form_t.Electricity_EFT,   //InteriorEq_TT
-            energy_form_t.Electricity_EFT,   //ExteriorLight_TT
-            energy_form_t.Electricity_EFT,   //Refrigeration_TT
-            energy_form_t.Electricity_EFT,   //Heating_TT;
-            energy_form_t.Gas_EFT,   //Cooling_TT;
-            energy_form_t.Electricity_EFT,   //Fan_TT
-            energy_form_t.Gas_EFT,   //Baseline_TT
+            energy_form_t.Electricity_EFT,   //CoolingTower_ECT
+            energy_form_t.Electricity_EFT,   //Refrigeration_ECT
+            energy_form_t.Electricity_EFT,   //IntLighting_ECT
+            energy_form_t.Electricity_EFT,   //ExtLighting_ECT
+            energy_form_t.Electricity_EFT,   //IntEquipmentEle_ECT
+            energy_form_t.Gas_EFT,   //IntEquipmentGas_ECT
+            energy_form_t.Electricity_EFT,   //Transportation_ECT
+            energy_form_t.Gas_EFT,   //DHW_ECT
         };
 
         /// <summary>

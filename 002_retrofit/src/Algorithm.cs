@@ -178,10 +178,10 @@ namespace retrofit
                 }
             }
 
-            // Turns the summed change into a fraction of the baseline; a zero baseline for an end
-            // use gives an infinite or NaN fraction.
+            // Turns the summed change into a fraction of the baseline; an end use with no baseline
+            // gets no change.
             for (int i = 0; i < 5; i++)
-                out2.m_energy[i] = summ2.m_energy[i] / tables[11].m_energy[i];
+                out2.m_energy[i] = tables[11].m_energy[i] <= 0 ? 0 : summ2.m_energy[i] / tables[11].m_energy[i];
 
             for (int i = 0; i < 5; i++)
             {
@@ -198,8 +198,9 @@ namespace retrofit
 
 
             // ensure the result higher equal to zeros
-            if (out1.m_energy[0] < 0)
-                out1.m_energy[0] = 0;
+            for (int i = 0; i < 5; i++)
+                if (out1.m_energy[i] < 0)
+                    out1.m_energy[i] = 0;
         }
 
         /// <summary>
@@ -762,10 +763,9 @@ namespace retrofit
                 gasanduse[2] = 999999;
             else
             {
-                // If yearly savings do not exceed the yearly operating cost the payback is
-                // reported as zero.
+                // If yearly savings do not exceed the yearly operating cost it never pays back.
                 if (-economic[0] - cost[2]<=0)
-                    gasanduse[2] = 0;
+                    gasanduse[2] = 999999;
                 else {
                     // With no up-front cost the payback is the ratio of operating cost to saving;
                     // a ratio above 1 is turned into the sentinel.
@@ -811,10 +811,12 @@ namespace retrofit
                 // Sets the static m_totalHeat that process reads for the window fix; a zero u
                 // factor divides by zero.
                 m_totalHeat = building_info[1] + 0.7 * building_info[0] + (1 / building_info[2]) * m_uintHeat;
-                // Factors 6 and 8 are scaled by the ratio of the given area to the reference area,
-                // so an area of zero turns them into 1, a full reduction.
-                factors[6] = 1 - (1 - factors[6]) * (building_info[0] / interfaces.Building.BEE_BuildingInformation[0][0]);
-                factors[8] = 1 - (1 - factors[8]) * (building_info[1] / interfaces.Building.BEE_BuildingInformation[0][1]);
+                // Factors 6 and 8 are scaled by the ratio of the given area to the reference area;
+                // an area of zero means no manual input and keeps the factor.
+                if (building_info[0] != 0)
+                    factors[6] = 1 - (1 - factors[6]) * (building_info[0] / interfaces.Building.BEE_BuildingInformation[0][0]);
+                if (building_info[1] != 0)
+                    factors[8] = 1 - (1 - factors[8]) * (building_info[1] / interfaces.Building.BEE_BuildingInformation[0][1]);
                 double winRatio = building_info[2] / interfaces.Building.BEE_BuildingInformation[0][2];
                 m_operate_factors = building_info[3] / interfaces.Building.BEE_BuildingInformation[0][3];
                 for (int i = 0; i < 12; ++i)
@@ -850,8 +852,10 @@ namespace retrofit
                     factors[i] = 1 - (1 - factors[i]) * iterx;
                 }
                 double m_hotelFactor = building_info[0] / (iterx * interfaces.Building.BEE_BuildingInformation[1][0]);
-                factors[6] = 1 - (1 - factors[6]) * (building_info[0] / (iterx * interfaces.Building.BEE_BuildingInformation[1][0]));
-                factors[8] = 1 - (1 - factors[8]) * (building_info[1] / (iterx * interfaces.Building.BEE_BuildingInformation[1][1]));
+                if (building_info[0] != 0)
+                    factors[6] = 1 - (1 - factors[6]) * (building_info[0] / (iterx * interfaces.Building.BEE_BuildingInformation[1][0]));
+                if (building_info[1] != 0)
+                    factors[8] = 1 - (1 - factors[8]) * (building_info[1] / (iterx * interfaces.Building.BEE_BuildingInformation[1][1]));
                 for (int i = 0; i < 11; ++i)
                 {
                     // building_info[5] of 1 leaves factors 0 to 10 unchanged and 0 halves their
@@ -912,7 +916,9 @@ namespace retrofit
             double temp = 1 / (1 + disc);
 
             // Geometric sum of value / (1 + disc)^k for k = 0 to year - 1; e.g. 100 at 10 percent
-            // over 2 years gives 100 + 90.9 = 190.9. A zero rate divides zero by zero.
+            // over 2 years gives 100 + 90.9 = 190.9. A zero rate sums value over the years.
+            if (disc == 0)
+                return value * year;
             return value * (Math.Pow(temp, year) - 1) / (temp - 1);
         }
 

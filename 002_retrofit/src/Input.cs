@@ -118,7 +118,9 @@ namespace retrofit
             for (int iInput = 0; iInput < Keyword.m_inputs_selected_num[iKW]; iInput++)
             {
                 int ind = Keyword.m_inputs_selected[iKW][iInput];
-                if (Convert.ToDouble(input_str) == Convert.ToDouble(Keyword.m_inputs[iKW][ind]))
+                // String keywords compare as text, so a text value reaches the error below.
+                if (interfaces.interf.BEE_enumMeasureInputType[iKW] == interfaces.interf.BEE_Input_T.BIT_STR ?
+                    input_str == Keyword.m_inputs[iKW][ind] : Convert.ToDouble(input_str) == Convert.ToDouble(Keyword.m_inputs[iKW][ind]))
                 {
                     input_idx = ind;
                     xx[(int)InputBound_T.Lower_IBT] = input_idx;
@@ -198,9 +200,8 @@ namespace retrofit
                 }
             }
                  
-            // Reached when there are fewer than two selected options, and returns index 0, which
-            // looks like a valid index.
-            return 0;            
+            // Reached when there is a single selected option, which is then the nearest.
+            return Keyword.m_inputs_selected[iKW][0];
         }
 
         // This function returns the pair of upper & lower bound
@@ -247,7 +248,9 @@ namespace retrofit
                 }
             }
 
-            // With fewer than two selected options both bounds stay 0.
+            // With a single selected option both bounds are that option.
+            output[(int)InputBound_T.Lower_IBT] = Keyword.m_inputs_selected[iKW][0];
+            output[(int)InputBound_T.Upper_IBT] = Keyword.m_inputs_selected[iKW][0];
             return output;
         }                    
     }

@@ -54,12 +54,14 @@ namespace retrofit
         // This function calculates total energy and cost per energy form
         public void calcTotalEnergy()
         {
-            // Per-form totals are cleared first because the next loop accumulates into them.
+            // Per-form totals and their sum are cleared first because the loops below accumulate
+            // into them.
             for (int ind = 0; ind < m_energyTotal.Length; ind++)
             {
                 m_energyTotal[ind] = 0.0;
                 m_energyTotalCost[ind] = 0.0;
             }
+            m_energySumTotalCost = 0.0;
 
             for (int ind = 0; ind < m_energy.Length; ind++)
             {
@@ -71,7 +73,6 @@ namespace retrofit
                 m_energyTotalCost[(int)(eUse)] += m_energyCost[ind];
             }
 
-            // m_energySumTotalCost is not cleared here, so it starts from whatever it held before.
             for (int ind = 0; ind < m_energyTotalCost.Length; ind++)
                 m_energySumTotalCost += m_energyTotalCost[ind];
         }
@@ -148,8 +149,8 @@ namespace retrofit
         }
 
         /// <summary>
-        /// Per-fuel ratio of a difference to the baseline; a baseline at or below zero gives a
-        /// ratio of 0, so fuels with no use report no change.
+        /// Ratio of a difference to the baseline, per fuel, per form and overall; a baseline at or
+        /// below zero gives a ratio of 0, so fuels with no use report no change.
         /// </summary>
         public static Output operator /(Output diff, Output orig)
         {
@@ -170,13 +171,21 @@ namespace retrofit
 
             for (int ind = 0; ind < m_out.m_energyTotal.Length; ind++)
             {
-                // Per-form totals and the overall sum have no zero check, so a zero baseline here
-                // gives infinity or NaN.
-                m_out.m_energyTotal[ind] = diff.m_energyTotal[ind] / orig.m_energyTotal[ind];
-                m_out.m_energyTotalCost[ind] = diff.m_energyTotalCost[ind] / orig.m_energyTotalCost[ind];
+                if (orig.m_energyTotal[ind] <= 0)
+                    m_out.m_energyTotal[ind] = 0;
+                else
+                    m_out.m_energyTotal[ind] = diff.m_energyTotal[ind] / orig.m_energyTotal[ind];
+
+                if (orig.m_energyTotalCost[ind] <= 0)
+                    m_out.m_energyTotalCost[ind] = 0;
+                else
+                    m_out.m_energyTotalCost[ind] = diff.m_energyTotalCost[ind] / orig.m_energyTotalCost[ind];
             }
 
-            m_out.m_energySumTotalCost = diff.m_energySumTotalCost / orig.m_energySumTotalCost;
+            if (orig.m_energySumTotalCost <= 0)
+                m_out.m_energySumTotalCost = 0;
+            else
+                m_out.m_energySumTotalCost = diff.m_energySumTotalCost / orig.m_energySumTotalCost;
 
             return m_out;
         }

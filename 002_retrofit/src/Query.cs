@@ -26,7 +26,9 @@ namespace retrofit
         /// </summary>
         public void connect()
         {
-            // create the connection and open it.
+            // close a connection left open, then create the connection and open it.
+            if (m_connection != null)
+                m_connection.Close();
             m_connection = new OleDbConnection(m_connWords);
             // Open throws if the database file is missing or cannot be opened. In that case the
             // command is not created.
@@ -99,8 +101,8 @@ namespace retrofit
             queryRun(header, interfaces.Cost.BEE_EcmCostCat[0] , condition, out1, ref id, err_msgs);
             cost[0] = out1[0];
 
-            // out1 is reused across both lookups. If this lookup finds no row, out1[0] still holds
-            // the first table's value, so cost[1] ends up equal to cost[0].
+            // out1 is reused across both lookups, so it is cleared first: with no row cost[1] is 0.
+            out1[0] = 0;
             queryRun(header, interfaces.Cost.BEE_EcmCostCat[1] , condition, out1, ref id, err_msgs);
             cost[1] = out1[0];
         }
@@ -119,7 +121,7 @@ namespace retrofit
             }
 
             m_command.CommandText = "SELECT " + str + " From " + sTableName;
-            OleDbDataReader Reader = m_command.ExecuteReader();
+            using OleDbDataReader Reader = m_command.ExecuteReader();
             bool b_found = false;
             while (Reader.Read())
             { 
@@ -182,7 +184,7 @@ namespace retrofit
                 string building_type_string = interfaces.interf.BEE_strBuilding_T[(int)building_type];
                 measure_list.Add(one_measure);
                 // Add throws ArgumentException on a duplicate code. When that happens, the reader
-                // is not closed and the measure has already been added to the list. The stored
+                // is disposed and the measure has already been added to the list. The stored
                 // value dm_id - 1 equals the measure's position in measure_list only when the list
                 // starts empty and IDs run 1, 2, 3 in read order.
                 dictionary_list.Add(one_measure.dm_code, one_measure.dm_id - 1);
@@ -209,7 +211,7 @@ namespace retrofit
             }
 
             m_command.CommandText = "SELECT " + str + " From " + sTableName;
-            OleDbDataReader Reader = m_command.ExecuteReader();
+            using OleDbDataReader Reader = m_command.ExecuteReader();
             bool b_found = false;
             while (Reader.Read())
             {
@@ -249,7 +251,7 @@ namespace retrofit
 
             m_command.CommandText = "SELECT " + str +
                             " From " + table_name + " Where " + condition;
-            OleDbDataReader Reader = m_command.ExecuteReader();
+            using OleDbDataReader Reader = m_command.ExecuteReader();
             bool b_found = false;
             while (Reader.Read())
             {

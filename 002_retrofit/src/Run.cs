@@ -986,11 +986,11 @@ namespace retrofit
 
                             // The first simulated code above 30210 writes the roof infiltration
                             // once, scaled as continuous[5] * (1 - sum of window effects). For
-                            // example, 1.2 with effects 0.1 and 0.15 gives 0.9. The slot is found
-                            // through the measure dictionary index, not through Keyword.m_keyword.
+                            // example, 1.2 with effects 0.1 and 0.15 gives 0.9. The slot is the
+                            // keyword slot, as at stage 0.
                             if (Convert.ToInt32(Keyword.m_input_code[idx]) > 30210 && roofInfilIsCal == false)
                             {
-                                simulated[stage][m_dictionaryList["030201"]] =
+                                simulated[stage][Keyword.m_keyword.IndexOf("030201")] =
                                     Convert.ToString(Convert.ToDouble(continuous[5]) * (1 - infilRoofRedu));
                                 roofInfilIsCal = true;
                             }
