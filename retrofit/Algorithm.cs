@@ -75,8 +75,7 @@ namespace retrofit
             // Initialize Output List, the size is 12 
             for (int i = 0; i < 12; i++)
             {
-                Output out_i = new Output();
-                tables.Add(out_i);
+                tables.Add(new Output());
             }
 
             // The discrete queries must run before the continuous ones: slot 11 (the baseline) is
@@ -129,9 +128,7 @@ namespace retrofit
             sizingBuilding(out1);
             processOperateFactor(out1);
             // processGlobalFactors returns a fresh Output; out1 itself is not changed by it.
-            Output out_temp = processGlobalFactors(out1, global);
-
-            return out_temp;
+            return processGlobalFactors(out1, global);
         }
 
         /// <summary>
@@ -158,8 +155,7 @@ namespace retrofit
                     {
                         // The product is negated, so a positive efficiency factor gives a saving;
                         // e.g. baseline 100, factor 0.1 and cross factor 0.5 give summ1 = -5.
-                        double temp = e_factor[(int)interfaces.Keyword.m_factorBaseEnergy[i]] * cross_factor[i][j];
-                        summ1 = -tables[11].m_energy[j] * temp;
+                        summ1 = -tables[11].m_energy[j] * (e_factor[(int)interfaces.Keyword.m_factorBaseEnergy[i]] * cross_factor[i][j]);
                     }
                     else
                     {
@@ -245,7 +241,6 @@ namespace retrofit
                 adj_factor[i] = m_areas[i] / interfaces.Building.BEE_Area[m_options[0]][i];
 
             /*   sizing end-use energy consumption by their adjust factor  */
-            Output temp = new Output();
             for (int i = 0; i < 12; ++i)
             {
                 // HVAC end uses 0 to 4 scale with area category 1, end use 7 with category 4, and
@@ -257,8 +252,6 @@ namespace retrofit
                 else
                     out_original.m_energy[i] = out_original.m_energy[i] * adj_factor[0];
             }
-            
-            return;
         }
 
 
@@ -351,10 +344,7 @@ namespace retrofit
             // to 1.
             Output conser = m_query.queryTable(Keyword.table_t.Baseline_TT, building_type, dim, err_list);
 
-            dim = new int[1];
-            {
-                dim[0] = 1;
-            }// operating hour == 1 denoted baseline
+            dim = new int[] { 1 }; // operating hour == 1 denoted baseline
 
             Output baseLine = m_query.queryTable(Keyword.table_t.Baseline_TT, building_type, dim, err_list);
 
@@ -364,8 +354,7 @@ namespace retrofit
             {
                 if (i == 0 || i == 3)
                 {
-                    double temp = conser.m_energy[i] / baseLine.m_energy[i];
-                    out1.m_energy[i] *= temp;
+                    out1.m_energy[i] *= conser.m_energy[i] / baseLine.m_energy[i];
                 }
             }
             out1.m_energy[5] = 0;
@@ -381,8 +370,6 @@ namespace retrofit
         /// <returns></returns>
         private void processDiscreteTables(string building_type, Input input, List<Output> out_list, List<string> err_list)
         {
-            Output out1 = new Output();
-            Output out2 = new Output();
             // Warehouse envolope, refrigeration, heat recovery, lighting controls, and efficient equipment
             out_list[6] = m_query.queryTable(Keyword.table_t.ExtLighting_TT, building_type, input.m_inputIndex, err_list);
             out_list[5] = m_query.queryTable(Keyword.table_t.IntEquipment_TT, building_type, input.m_inputIndex, err_list);
@@ -392,11 +379,7 @@ namespace retrofit
 
             // care must be taken to choose the hot water heating end use of the first input group
             // extract hot water end use
-            int[] dim;
-            {
-                dim = new int[1];
-                dim[0] = 1;
-            }// only interest in the heated water input, other parameters index set to be zero
+            int[] dim = { 1 }; // only interest in the heated water input, other parameters index set to be zero
 
             // Slot 11 holds the baseline used as the reference for every relative change in the
             // later steps.
@@ -415,8 +398,7 @@ namespace retrofit
         /// <returns></returns>
         private void processContinuousTables(string building_type, Input input, List<Output> out_list, List<string> err_list)
         {
-            Output out1 = new Output();
-            List<Output> temp_list = new List<Output>();
+            List<Output> temp_list;
 
             // view conservation of continuous ECM db
             // get the groupIndex value for interpolation used
@@ -479,10 +461,9 @@ namespace retrofit
         private static Output interpolateEnvelope(Input input, List<List<Output>> out_list, List<Keyword.keyword_t> kws,
             List<Keyword.energy_cat_t> energy_list, List<string> err_list)
         {
-            Output out1 = new Output();
             // out1 refers to the first queried table itself, so interpolated values are written
             // into that object and every early return hands it back unchanged.
-            out1 = out_list[0][0];
+            Output out1 = out_list[0][0];
 
             // input information does not meet the bilinear interpolation requirements
             if (out_list.Count != m_bilinearNum)
@@ -568,10 +549,9 @@ namespace retrofit
         private static Output interpolateEnergy(Input input, List<Output> out_list, Keyword.keyword_t kw, 
             List<Keyword.energy_cat_t> energy_list, List<string> err_list)
         {
-            Output out1 = new Output();
             // As in interpolateEnvelope, the result is written into out_list[0] itself and the
             // early returns hand it back unchanged.
-            out1 = out_list[0];
+            Output out1 = out_list[0];
             // qc - quantity of components
             if (interfaces.interf.BEE_enumMeasureInputType[(int)kw] == interfaces.interf.BEE_Input_T.BIT_STR)
             {
@@ -663,11 +643,10 @@ namespace retrofit
             // Area of the grid cell; equal lower and upper values on either axis make it zero,
             // which is why interpolateEnvelope checks for that first.
             double merge = (X[1] - X[0]) * (Y[1] - Y[0]);
-            double retVal = Q[0][0] * (X[1] - x) * (Y[1] - y) / merge +
+            return Q[0][0] * (X[1] - x) * (Y[1] - y) / merge +
                             Q[1][0] * (x - X[0]) * (Y[1] - y) / merge +
                             Q[0][1] * (X[1] - x) * (y - Y[0]) / merge +
                             Q[1][1] * (x - X[0]) * (y - Y[0]) / merge;
-            return retVal;
         }
 
         /// <summary>
@@ -851,7 +830,6 @@ namespace retrofit
                     // becomes 1 - 0.8 * 0.85 = 0.32.
                     factors[i] = 1 - (1 - factors[i]) * iterx;
                 }
-                double m_hotelFactor = building_info[0] / (iterx * interfaces.Building.BEE_BuildingInformation[1][0]);
                 if (building_info[0] != 0)
                     factors[6] = 1 - (1 - factors[6]) * (building_info[0] / (iterx * interfaces.Building.BEE_BuildingInformation[1][0]));
                 if (building_info[1] != 0)
@@ -888,7 +866,6 @@ namespace retrofit
                 ac = 0.04;
             // Adding an insulation layer adds thickness / conductivity to the resistance; e.g. u =
             // 0.5 with 0.04 m at 0.04 gives 1 / (2 + 1) = 0.33.
-            double temp = 1 / (1 / u + thickness/ac);
             return 1 / ( 1 / u + thickness / ac);
         }
 

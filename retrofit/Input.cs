@@ -98,7 +98,7 @@ namespace retrofit
                     return input_idx;
 
                 // if there is no close value
-                input_idx = distance(input_str, (Keyword.keyword_t)iKW);
+                input_idx = distance(input_str, kw);
 
                 // 06/11/2011, if the code goes here, it indicates something wrong
                 if (input_idx <= 0)
@@ -144,7 +144,7 @@ namespace retrofit
                 }
 
                 // if there is no close value
-                xx = lowerUpper(input_str, (Keyword.keyword_t)iKW);
+                xx = lowerUpper(input_str, kw);
                 // 06/11/2011, if the code goes here, it indicates something wrong
                 if (xx[(int)InputBound_T.Lower_IBT] < 0 || xx[(int)InputBound_T.Upper_IBT] < 0)
                 {
@@ -174,16 +174,16 @@ namespace retrofit
             for (int iInput = 1; iInput < Keyword.m_inputs_selected_num[iKW]; iInput++)
             {
                 int output1 = Keyword.m_inputs_selected[iKW][iInput - 1];
-                int output2 = Keyword.m_inputs_selected[(int)kw][iInput];
+                int output2 = Keyword.m_inputs_selected[iKW][iInput];
 
                 double data1 = Convert.ToDouble(input);
-                double data2 = Convert.ToDouble(Keyword.m_inputs[(int)kw][output1]);
-                double data3 = Convert.ToDouble(Keyword.m_inputs[(int)kw][output2]);
+                double data2 = Convert.ToDouble(Keyword.m_inputs[iKW][output1]);
+                double data3 = Convert.ToDouble(Keyword.m_inputs[iKW][output2]);
                 // An input at or below the smallest option snaps to the first option.
                 if (iInput == 1 & data1 <= data2)
                     // I know m_inputs_selected[kw][iInput-1] has just index whereas m_inputs[kw][ind] has real value
                     // We should be careful
-                    return Keyword.m_inputs_selected[(int)kw][iInput - 1];
+                    return Keyword.m_inputs_selected[iKW][iInput - 1];
 
                 // An input at or above the largest option snaps to the last option.
                 if (iInput == Keyword.m_inputs_selected_num[iKW] - 1 & data1 >= data3)
@@ -214,19 +214,19 @@ namespace retrofit
             for (int iInput = 1; iInput < Keyword.m_inputs_selected_num[iKW]; iInput++)
             {
                 int input1 = Keyword.m_inputs_selected[iKW][iInput - 1];
-                int input2 = Keyword.m_inputs_selected[(int)kw][iInput];
+                int input2 = Keyword.m_inputs_selected[iKW][iInput];
 
                 double data1 = Convert.ToDouble(input);
-                double data2 = Convert.ToDouble(Keyword.m_inputs[(int)kw][input1]);
-                double data3 = Convert.ToDouble(Keyword.m_inputs[(int)kw][input2]);
+                double data2 = Convert.ToDouble(Keyword.m_inputs[iKW][input1]);
+                double data3 = Convert.ToDouble(Keyword.m_inputs[iKW][input2]);
                 // An input below the range gets both bounds set to the first option, so callers
                 // see an exact match at the edge.
                 if (iInput == 1 & data1 <= data2)
                 {
                     // I know m_inputs_selected[kw][iInput-1] has just index whereas m_inputs[kw][ind] has real value
                     // We should be careful
-                    output[(int)InputBound_T.Lower_IBT] = Keyword.m_inputs_selected[(int)kw][iInput - 1];
-                    output[(int)InputBound_T.Upper_IBT] = Keyword.m_inputs_selected[(int)kw][iInput - 1];
+                    output[(int)InputBound_T.Lower_IBT] = Keyword.m_inputs_selected[iKW][iInput - 1];
+                    output[(int)InputBound_T.Upper_IBT] = Keyword.m_inputs_selected[iKW][iInput - 1];
                     return output;
                 }
 

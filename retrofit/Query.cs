@@ -180,8 +180,7 @@ namespace retrofit
                     one_measure.dm_optionsCN = new List<string>(temp.Split(','));
                 }
 
-                    b_found = true;
-                string building_type_string = interfaces.interf.BEE_strBuilding_T[(int)building_type];
+                b_found = true;
                 measure_list.Add(one_measure);
                 // Add throws ArgumentException on a duplicate code. When that happens, the reader
                 // is disposed and the measure has already been added to the list. The stored
@@ -197,7 +196,6 @@ namespace retrofit
             }
 
             Reader.Close();
-            return;
         }
 
         public void queryMeasureGroups(interfaces.interf.BEE_Building_T building_type, List<DmMeasureGroup> group_list,
@@ -233,7 +231,6 @@ namespace retrofit
             }
 
             Reader.Close();
-            return;
         }
 
         /// <summary>

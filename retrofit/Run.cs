@@ -216,8 +216,7 @@ namespace retrofit
             empirical_factor[0] = calculateEnergyFactor(empirical_index[0], err_list);
             Input input = new Input();
             input.createInputIdx(simulated_factor[0], err_list);
-            Output out0 = new Output();
-            out0 = calculateEnergyOnce(building_input, input, empirical_factor[0], 
+            Output out0 = calculateEnergyOnce(building_input, input, empirical_factor[0], 
                 global, err_list);
 
             double[][] energys = new double[inputs.Length][];
@@ -241,8 +240,7 @@ namespace retrofit
                 Input input2 = new Input();
                 input2.createInputIdx(simulated_factor[1], err_list);
 
-                Output out1 = new Output();
-                out1 = calculateEnergyOnce(building_input, input2, empirical_factor[1], 
+                Output out1 = calculateEnergyOnce(building_input, input2, empirical_factor[1], 
                     global, err_list);
 
                 // Each option is costed as a change from the baseline value held in def_costs[0].
@@ -317,8 +315,7 @@ namespace retrofit
             Input input = new Input();
             input.createInputIdx(simulated_factor[0], err_list);
 
-            Output out0 = new Output();
-            out0 = calculateEnergyOnce(building_input, input, empirical_factor[0],
+            Output out0 = calculateEnergyOnce(building_input, input, empirical_factor[0],
                 global, err_list);
 
             string[][] def_input_strs = new string[2][]{ input_strs[0], new string[input_strs[0].Length] };
@@ -336,8 +333,7 @@ namespace retrofit
                     Input input2 = new Input();
                     input2.createInputIdx(simulated_factor[1], err_list);
 
-                    Output out1 = new Output();
-                    out1 = calculateEnergyOnce(building_input, input2, empirical_factor[1],
+                    Output out1 = calculateEnergyOnce(building_input, input2, empirical_factor[1],
                         global, err_list);
 
                     double[][][] energy_cat = new double[2][][];
@@ -882,8 +878,7 @@ namespace retrofit
         private static void parseAnInput(int stage, string[][] inputs, double[] continuous,
             ref int[][] empirical, ref string[][] simulated, List<string> err_list)
         {
-            int buildingIdx = m_options[0];
-            double infilRoofRedu = 0f;
+            double infilRoofRedu = 0;
             bool roofInfilIsCal = false;
 
             for (int idx = 0; idx < Keyword.m_input_code.Length; idx++)
@@ -991,7 +986,7 @@ namespace retrofit
                             if (Convert.ToInt32(Keyword.m_input_code[idx]) > 30210 && roofInfilIsCal == false)
                             {
                                 simulated[stage][Keyword.m_keyword.IndexOf("030201")] =
-                                    Convert.ToString(Convert.ToDouble(continuous[5]) * (1 - infilRoofRedu));
+                                    Convert.ToString(continuous[5] * (1 - infilRoofRedu));
                                 roofInfilIsCal = true;
                             }
                         }
