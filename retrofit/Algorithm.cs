@@ -142,9 +142,9 @@ namespace retrofit
         {
             // Sums the relative change of each HVAC end use (0 to 4) over all measures, against
             // the baseline in tables[11].
-            Output summ2 = new Output();
-            Output out2 = new Output();
-            double summ1 = 0;
+            Output changeSum = new Output();
+            Output changeRatio = new Output();
+            double change = 0;
             for (int i = 0; i < 8; i++)
             {
                 for (int j = 0; j < 5; j++)
@@ -154,30 +154,30 @@ namespace retrofit
                     if (i >= 4)
                     {
                         // The product is negated, so a positive efficiency factor gives a saving;
-                        // e.g. baseline 100, factor 0.1 and cross factor 0.5 give summ1 = -5.
-                        summ1 = -tables[11].m_energy[j] * (e_factor[(int)interfaces.Keyword.m_factorBaseEnergy[i]] * cross_factor[i][j]);
+                        // e.g. baseline 100, factor 0.1 and cross factor 0.5 give change = -5.
+                        change = -tables[11].m_energy[j] * (e_factor[(int)interfaces.Keyword.m_factorBaseEnergy[i]] * cross_factor[i][j]);
                     }
                     else
                     {
                         // Tables 0 to 3 are interpolated measure results; their difference from
                         // the baseline is the change caused by that measure.
-                        summ1 = tables[i].m_energy[j] - tables[11].m_energy[j];
+                        change = tables[i].m_energy[j] - tables[11].m_energy[j];
 
                         // Only table 2 (infiltration) is scaled by the window fix, and end use 1
                         // is left out of that scaling.
                         if (i == 2 && j != 1)
                         {
-                            summ1 *= fix_window;
+                            change *= fix_window;
                         }
                     }
-                    summ2.m_energy[j] += summ1;
+                    changeSum.m_energy[j] += change;
                 }
             }
 
             // Turns the summed change into a fraction of the baseline; an end use with no baseline
             // gets no change.
             for (int i = 0; i < 5; i++)
-                out2.m_energy[i] = tables[11].m_energy[i] <= 0 ? 0 : summ2.m_energy[i] / tables[11].m_energy[i];
+                changeRatio.m_energy[i] = tables[11].m_energy[i] <= 0 ? 0 : changeSum.m_energy[i] / tables[11].m_energy[i];
 
             for (int i = 0; i < 5; i++)
             {
@@ -185,11 +185,11 @@ namespace retrofit
                 // then the summed fraction and the efficiency factor are applied; e.g. 200 * (1 -
                 // 0.1) * (1 - 0.05) = 171.
                 if (i == 0)
-                    out1.m_energy[i] = tables[8].m_energy[i] * (1 + out2.m_energy[i]) * (1 - e_factor[i]);
+                    out1.m_energy[i] = tables[8].m_energy[i] * (1 + changeRatio.m_energy[i]) * (1 - e_factor[i]);
                 else if (i == 2)
-                    out1.m_energy[i] = tables[10].m_energy[i] * (1 + out2.m_energy[i]) * (1 - e_factor[i]);
+                    out1.m_energy[i] = tables[10].m_energy[i] * (1 + changeRatio.m_energy[i]) * (1 - e_factor[i]);
                 else
-                    out1.m_energy[i] = tables[9].m_energy[i] * (1 + out2.m_energy[i]) * (1 - e_factor[i]);
+                    out1.m_energy[i] = tables[9].m_energy[i] * (1 + changeRatio.m_energy[i]) * (1 - e_factor[i]);
             }
 
 
@@ -301,26 +301,24 @@ namespace retrofit
                 {
                     // Relative change of the measure's own base energy, e.g. baseline 100 and
                     // measure result 80 give -0.2.
-                    double summ1 = tables[11].m_energy[(int)interfaces.Keyword.m_factorBaseEnergy[i]];
-                    double summ2 = tables[i].m_energy[(int)interfaces.Keyword.m_factorBaseEnergy[i]];
+                    double baseEnergy = tables[11].m_energy[(int)interfaces.Keyword.m_factorBaseEnergy[i]];
+                    double tableEnergy = tables[i].m_energy[(int)interfaces.Keyword.m_factorBaseEnergy[i]];
 
-                    // deltaBase
-                    double summ3 = (summ2 - summ1) / summ1;
+                    double deltaBase = (tableEnergy - baseEnergy) / baseEnergy;
 
                     // j runs to 5 inclusive, so six end uses get factors; the remaining six
                     // entries stay zero.
                     for (int j = 0; j <= 5; ++j)
                     {
-                        summ1 = tables[11].m_energy[j];
-                        summ2 = tables[i].m_energy[j];
+                        baseEnergy = tables[11].m_energy[j];
+                        tableEnergy = tables[i].m_energy[j];
 
-                        // deltaEUD
-                        double summ4 = (summ2 - summ1) / summ1;
+                        double deltaEUD = (tableEnergy - baseEnergy) / baseEnergy;
 
                         // Ratio of each end use's relative change to the base energy's change;
                         // with base change -0.2 and end-use change -0.1 the factor is 0.5. A zero
                         // base change gives infinity or NaN.
-                        cross_factor[j] = summ4 / summ3;
+                        cross_factor[j] = deltaEUD / deltaBase;
                     }
                     cross_factors.Add(cross_factor);
                 }
@@ -725,7 +723,7 @@ namespace retrofit
             //       0            1              2
             //utilCost, presentValueTotalCost, paybackPeriod
 
-            double[] gasanduse = new double[3]; 
+            double[] economic_out = new double[3]; 
 
             //Utility cost and peak demand cost
             if (economic.Length != 3)
@@ -735,34 +733,34 @@ namespace retrofit
                 // result.
                 return economic;
             }
-            gasanduse[0] = calculateDiscountSum(economic[0], eco_opt[0], eco_opt[1]);
+            economic_out[0] = calculateDiscountSum(economic[0], eco_opt[0], eco_opt[1]);
 
             // A positive utility cost change means no saving, marked with the sentinel 999999.
             if (economic[0] > 0)
-                gasanduse[2] = 999999;
+                economic_out[2] = 999999;
             else
             {
                 // If yearly savings do not exceed the yearly operating cost it never pays back.
                 if (-economic[0] - cost[2]<=0)
-                    gasanduse[2] = 999999;
+                    economic_out[2] = 999999;
                 else {
                     // With no up-front cost the payback is the ratio of operating cost to saving;
                     // a ratio above 1 is turned into the sentinel.
                     if (cost[1] + cost[0] == 0)
                     {
-                        gasanduse[2] = cost[2] / -economic[0];
-                        if (gasanduse[2] > 1)
-                            gasanduse[2] = 999999;
+                        economic_out[2] = cost[2] / -economic[0];
+                        if (economic_out[2] > 1)
+                            economic_out[2] = 999999;
                     }
                     else
-                        gasanduse[2] = (cost[1] + cost[0]) / (-economic[0] - cost[2]);
+                        economic_out[2] = (cost[1] + cost[0]) / (-economic[0] - cost[2]);
                 }
             }
             // Total cost is the up-front cost plus the discounted sum of the yearly operating
             // cost.
-            gasanduse[1] = cost[1] + cost[0] + calculateDiscountSum(cost[2], eco_opt[0], eco_opt[1]);
+            economic_out[1] = cost[1] + cost[0] + calculateDiscountSum(cost[2], eco_opt[0], eco_opt[1]);
 
-            return gasanduse;
+            return economic_out;
         }
 
         /// <summary>
@@ -789,7 +787,7 @@ namespace retrofit
             {
                 // Sets the static m_totalHeat that process reads for the window fix; a zero u
                 // factor divides by zero.
-                m_totalHeat = building_info[1] + 0.7 * building_info[0] + (1 / building_info[2]) * m_uintHeat;
+                m_totalHeat = building_info[1] + 0.7 * building_info[0] + (1 / building_info[2]) * m_unitHeat;
                 // Factors 6 and 8 are scaled by the ratio of the given area to the reference area;
                 // an area of zero means no manual input and keeps the factor.
                 if (building_info[0] != 0)
@@ -804,36 +802,36 @@ namespace retrofit
                 }
                 if (winRatio != 1)
                 {
-                    double doc = building_info[0] + building_info[1] + (1 / building_info[2]) * m_uintHeat;
-                    double inttemp = interfaces.Building.BEE_BuildingInformation[0][0] + interfaces.Building.BEE_BuildingInformation[0][1] + (1 / interfaces.Building.BEE_BuildingInformation[0][2]) * m_uintHeat;
+                    double heatSum = building_info[0] + building_info[1] + (1 / building_info[2]) * m_unitHeat;
+                    double referenceHeatSum = interfaces.Building.BEE_BuildingInformation[0][0] + interfaces.Building.BEE_BuildingInformation[0][1] + (1 / interfaces.Building.BEE_BuildingInformation[0][2]) * m_unitHeat;
                     // E.g. a reference sum of 200 against a building sum of 180 adds 0.1 to factor
                     // 8.
-                    newFactor[8] += (inttemp - doc) / inttemp;
+                    newFactor[8] += (referenceHeatSum - heatSum) / referenceHeatSum;
                 }
             }
             else if (m_options[0] == 1)
             {
-                m_totalHeat = building_info[1] + 0.7 * building_info[0] + 0 * m_uintHeat;
+                m_totalHeat = building_info[1] + 0.7 * building_info[0] + 0 * m_unitHeat;
                 // building_info[4] selects a reduction of 0.85 for value 4 or 0.72 for value 3;
                 // any other value leaves it at 1.
-                double fixiter2 = 0.85;
-                double fixiter3 = 0.72;
-                double iterx = 1;
+                double reduction4 = 0.85;
+                double reduction3 = 0.72;
+                double reduction = 1;
                 if (building_info[4] == 4)
-                    iterx = fixiter2;
+                    reduction = reduction4;
                 else if (building_info[4] == 3)
-                    iterx = fixiter3;
+                    reduction = reduction3;
 
                 for (int i = 0; i < 12; ++i)
                 {
-                    // Each factor's remaining share is scaled; e.g. factor 0.2 with iterx 0.85
+                    // Each factor's remaining share is scaled; e.g. factor 0.2 with reduction 0.85
                     // becomes 1 - 0.8 * 0.85 = 0.32.
-                    factors[i] = 1 - (1 - factors[i]) * iterx;
+                    factors[i] = 1 - (1 - factors[i]) * reduction;
                 }
                 if (building_info[0] != 0)
-                    factors[6] = 1 - (1 - factors[6]) * (building_info[0] / (iterx * interfaces.Building.BEE_BuildingInformation[1][0]));
+                    factors[6] = 1 - (1 - factors[6]) * (building_info[0] / (reduction * interfaces.Building.BEE_BuildingInformation[1][0]));
                 if (building_info[1] != 0)
-                    factors[8] = 1 - (1 - factors[8]) * (building_info[1] / (iterx * interfaces.Building.BEE_BuildingInformation[1][1]));
+                    factors[8] = 1 - (1 - factors[8]) * (building_info[1] / (reduction * interfaces.Building.BEE_BuildingInformation[1][1]));
                 for (int i = 0; i < 11; ++i)
                 {
                     // building_info[5] of 1 leaves factors 0 to 10 unchanged and 0 halves their
@@ -933,7 +931,7 @@ namespace retrofit
         /// Values in motion are subject to redesign in the future.
         /// </summary>
         private static double m_operate_factors = 1;
-        private static double m_uintHeat = 100;
+        private static double m_unitHeat = 100;
         private static double m_window_shoppingmall = 2.8;
         private static double m_window_hotel = 3;
         private static double m_window_shoppingmall_ref_heat_density = 70;

@@ -40,9 +40,9 @@ namespace retrofit
                     // the same way as the keyword enumeration.
                     m_inputIndex[iKW] = createAnIdx(input_str, (Keyword.keyword_t)iKW, err_msgs);
                     
-                    int[] xx = createLowerUpperIdx(input_str, (Keyword.keyword_t)iKW, err_msgs);
-                    m_groupIndex[(int)(InputBound_T.Lower_IBT)][iKW] = xx[(int)(InputBound_T.Lower_IBT)];
-                    m_groupIndex[(int)(InputBound_T.Upper_IBT)][iKW] = xx[(int)(InputBound_T.Upper_IBT)];
+                    int[] bounds = createLowerUpperIdx(input_str, (Keyword.keyword_t)iKW, err_msgs);
+                    m_groupIndex[(int)(InputBound_T.Lower_IBT)][iKW] = bounds[(int)(InputBound_T.Lower_IBT)];
+                    m_groupIndex[(int)(InputBound_T.Upper_IBT)][iKW] = bounds[(int)(InputBound_T.Upper_IBT)];
                 }
                 // The array is kept by reference, not copied.
                 m_strInput = input_strs;
@@ -113,7 +113,7 @@ namespace retrofit
             int iKW = (int)kw;
             int input_idx = -1;
             // return the value [lower idx, upper idx]
-            int[] xx = new int[(int)InputBound_T.NUM_IBT];
+            int[] bounds = new int[(int)InputBound_T.NUM_IBT];
 
             for (int iInput = 0; iInput < Keyword.m_inputs_selected_num[iKW]; iInput++)
             {
@@ -123,8 +123,8 @@ namespace retrofit
                     input_str == Keyword.m_inputs[iKW][ind] : Convert.ToDouble(input_str) == Convert.ToDouble(Keyword.m_inputs[iKW][ind]))
                 {
                     input_idx = ind;
-                    xx[(int)InputBound_T.Lower_IBT] = input_idx;
-                    xx[(int)InputBound_T.Upper_IBT] = input_idx;
+                    bounds[(int)InputBound_T.Lower_IBT] = input_idx;
+                    bounds[(int)InputBound_T.Upper_IBT] = input_idx;
                     break;
                 }
             }
@@ -140,23 +140,23 @@ namespace retrofit
                       "' is found for ECM keyword: " + Keyword.m_keyword[iKW] +
                       ". The program is terminated");
 
-                    return xx;
+                    return bounds;
                 }
 
                 // if there is no close value
-                xx = lowerUpper(input_str, kw);
+                bounds = lowerUpper(input_str, kw);
                 // 06/11/2011, if the code goes here, it indicates something wrong
-                if (xx[(int)InputBound_T.Lower_IBT] < 0 || xx[(int)InputBound_T.Upper_IBT] < 0)
+                if (bounds[(int)InputBound_T.Lower_IBT] < 0 || bounds[(int)InputBound_T.Upper_IBT] < 0)
                 {
                     err_msgs.Add("Unknown input: '" + input_str +
                     "' is found for ECM keyword: " + Keyword.m_keyword[iKW] +
                     ". The program is terminated");
                 }
 
-                return xx;
+                return bounds;
             }
 
-            return xx;
+            return bounds;
         }
 
         public enum InputBound_T
@@ -232,9 +232,9 @@ namespace retrofit
 
                 if (iInput == Keyword.m_inputs_selected_num[iKW] - 1 & data1 >= data3)
                 {
-                    int xx = Keyword.m_inputs_selected[iKW][iInput];
-                    output[(int)InputBound_T.Lower_IBT] = xx;
-                    output[(int)InputBound_T.Upper_IBT] = xx;
+                    int last = Keyword.m_inputs_selected[iKW][iInput];
+                    output[(int)InputBound_T.Lower_IBT] = last;
+                    output[(int)InputBound_T.Upper_IBT] = last;
                     return output;
                 }
 

@@ -154,40 +154,40 @@ namespace retrofit
         /// </summary>
         public static Output operator /(Output diff, Output orig)
         {
-            Output m_out = new Output();
+            Output result = new Output();
 
-            for (int ind = 0; ind < m_out.m_energy.Length; ind++)
+            for (int ind = 0; ind < result.m_energy.Length; ind++)
             {
                 if (orig.m_energy[ind] <= 0)
-                    m_out.m_energy[ind] = 0;
+                    result.m_energy[ind] = 0;
                 else
-                    m_out.m_energy[ind] = diff.m_energy[ind] / orig.m_energy[ind];
+                    result.m_energy[ind] = diff.m_energy[ind] / orig.m_energy[ind];
                 
                 if (orig.m_energyCost[ind] <= 0)
-                    m_out.m_energyCost[ind] = 0;
+                    result.m_energyCost[ind] = 0;
                 else
-                    m_out.m_energyCost[ind] = diff.m_energyCost[ind] / orig.m_energyCost[ind];
+                    result.m_energyCost[ind] = diff.m_energyCost[ind] / orig.m_energyCost[ind];
             }
 
-            for (int ind = 0; ind < m_out.m_energyTotal.Length; ind++)
+            for (int ind = 0; ind < result.m_energyTotal.Length; ind++)
             {
                 if (orig.m_energyTotal[ind] <= 0)
-                    m_out.m_energyTotal[ind] = 0;
+                    result.m_energyTotal[ind] = 0;
                 else
-                    m_out.m_energyTotal[ind] = diff.m_energyTotal[ind] / orig.m_energyTotal[ind];
+                    result.m_energyTotal[ind] = diff.m_energyTotal[ind] / orig.m_energyTotal[ind];
 
                 if (orig.m_energyTotalCost[ind] <= 0)
-                    m_out.m_energyTotalCost[ind] = 0;
+                    result.m_energyTotalCost[ind] = 0;
                 else
-                    m_out.m_energyTotalCost[ind] = diff.m_energyTotalCost[ind] / orig.m_energyTotalCost[ind];
+                    result.m_energyTotalCost[ind] = diff.m_energyTotalCost[ind] / orig.m_energyTotalCost[ind];
             }
 
             if (orig.m_energySumTotalCost <= 0)
-                m_out.m_energySumTotalCost = 0;
+                result.m_energySumTotalCost = 0;
             else
-                m_out.m_energySumTotalCost = diff.m_energySumTotalCost / orig.m_energySumTotalCost;
+                result.m_energySumTotalCost = diff.m_energySumTotalCost / orig.m_energySumTotalCost;
 
-            return m_out;
+            return result;
         }
 
         /// <summary>
@@ -196,31 +196,31 @@ namespace retrofit
         /// </summary>
         public static Output operator *(Output orig, Output ratio)
         {
-            Output m_out = new Output();
+            Output result = new Output();
 
-            for (int ind = 0; ind < m_out.m_energy.Length; ind++)
+            for (int ind = 0; ind < result.m_energy.Length; ind++)
             {
                 if (orig.m_energy[ind] <= 0)
-                    m_out.m_energy[ind] = 0;
+                    result.m_energy[ind] = 0;
                 else
-                    m_out.m_energy[ind] = ratio.m_energy[ind] * orig.m_energy[ind];
+                    result.m_energy[ind] = ratio.m_energy[ind] * orig.m_energy[ind];
 
                 if (orig.m_energyCost[ind] <= 0)
-                    m_out.m_energyCost[ind] = 0;
+                    result.m_energyCost[ind] = 0;
                 else
-                    m_out.m_energyCost[ind] = ratio.m_energyCost[ind] * orig.m_energyCost[ind];
+                    result.m_energyCost[ind] = ratio.m_energyCost[ind] * orig.m_energyCost[ind];
             }
 
-            for (int ind = 0; ind < m_out.m_energyTotal.Length; ind++)
+            for (int ind = 0; ind < result.m_energyTotal.Length; ind++)
             {
                 // Totals are multiplied without the baseline check used for the per-fuel entries.
-                m_out.m_energyTotal[ind] = ratio.m_energyTotal[ind] * orig.m_energyTotal[ind];
-                m_out.m_energyTotalCost[ind] = ratio.m_energyTotalCost[ind] * orig.m_energyTotalCost[ind];
+                result.m_energyTotal[ind] = ratio.m_energyTotal[ind] * orig.m_energyTotal[ind];
+                result.m_energyTotalCost[ind] = ratio.m_energyTotalCost[ind] * orig.m_energyTotalCost[ind];
             }
 
-            m_out.m_energySumTotalCost = ratio.m_energySumTotalCost * orig.m_energySumTotalCost;
+            result.m_energySumTotalCost = ratio.m_energySumTotalCost * orig.m_energySumTotalCost;
 
-            return m_out;
+            return result;
         }
 
         // This function returns incremental life cycle energy based on annual output
