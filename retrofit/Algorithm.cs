@@ -233,11 +233,11 @@ namespace retrofit
              *  They are values used to be multiplied to the output to be 
              *  sized, one for each area category.
              */
-            double[] adj_factor = new double[13];
+            double[] adj_factor = new double[(int)Building.BEE_BuildingFloorArea_T.NUM_BFAT];
 
             // Ratio of the user's area to the reference area of the selected building option for
             // each of the 13 categories; a reference area of zero gives infinity.
-            for (int i = 0; i < 13; ++i)
+            for (int i = 0; i < (int)Building.BEE_BuildingFloorArea_T.NUM_BFAT; ++i)
                 adj_factor[i] = m_areas[i] / interfaces.Building.BEE_Area[m_options[0]][i];
 
             /*   sizing end-use energy consumption by their adjust factor  */
@@ -723,12 +723,12 @@ namespace retrofit
             //       0            1              2
             //utilCost, presentValueTotalCost, paybackPeriod
 
-            double[] economic_out = new double[3]; 
+            double[] economic_out = new double[(int)Cost.BEE_EconomyResult_T.NUM_ERT];
 
             //Utility cost and peak demand cost
-            if (economic.Length != 3)
+            if (economic.Length != (int)Cost.BEE_EconomyResult_T.NUM_ERT)
             {
-                err_list.Add("Error, the input economy inputs has different dimension as program required. The input should be dimension: " + 3);
+                err_list.Add("Error, the input economy inputs has different dimension as program required. The input should be dimension: " + (int)Cost.BEE_EconomyResult_T.NUM_ERT);
                 // On a dimension mismatch the input array itself is returned, not a three-element
                 // result.
                 return economic;
@@ -936,7 +936,7 @@ namespace retrofit
         private static double m_window_hotel = 3;
         private static double m_window_shoppingmall_ref_heat_density = 70;
         private static double m_window_hotel_ref_heat_density = 30;
-        private static double[] m_areas = new double[13];
-        private static double[] m_ratios = new double[13];
+        private static double[] m_areas = new double[(int)Building.BEE_BuildingFloorArea_T.NUM_BFAT];
+        private static double[] m_ratios = new double[(int)Building.BEE_BuildingFloorArea_T.NUM_BFAT];
     }
 }

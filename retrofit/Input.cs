@@ -29,11 +29,11 @@ namespace retrofit
         {
             // Exactly 16 inputs are expected, one per keyword in keyword order; any other count
             // adds an error and leaves all indices unchanged.
-            if (input_strs.Length != 16)
+            if (input_strs.Length != (int)Keyword.keyword_t.NUM_KWT)
                 err_msgs.Add("The input variable dimension does not match with ECMs dimension");
             else
             {
-                for (int iKW = 0; iKW < 16; iKW++)
+                for (int iKW = 0; iKW < (int)Keyword.keyword_t.NUM_KWT; iKW++)
                 {
                     string input_str = input_strs[iKW];
                     // The keyword is taken from the loop position, so input_strs must be ordered
@@ -51,13 +51,13 @@ namespace retrofit
 
         public Input() // Constructor method
         {
-            m_inputIndex = new int[16];
+            m_inputIndex = new int[(int)Keyword.keyword_t.NUM_KWT];
             m_groupIndex = new int[(int)(InputBound_T.NUM_IBT)][] {
-                new int[16], //lower group index 
-                new int[16]  //upper group index
+                new int[(int)Keyword.keyword_t.NUM_KWT], //lower group index 
+                new int[(int)Keyword.keyword_t.NUM_KWT]  //upper group index
             };
 
-            m_strInput = new string[16];
+            m_strInput = new string[(int)Keyword.keyword_t.NUM_KWT];
 
             m_measureList = new List<DmMeasure>();
             m_dictionaryList = new List<Dictionary<string, int>>();

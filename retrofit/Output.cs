@@ -30,10 +30,10 @@ namespace retrofit
 
         public Output()
         {
-            m_energy = new double[12];
-            m_energyTotal = new double[2];
-            m_energyCost = new double[12];
-            m_energyTotalCost = new double[2];
+            m_energy = new double[(int)Keyword.energy_cat_t.NUM_ECT];
+            m_energyTotal = new double[(int)Keyword.energy_form_t.NUM_EFT];
+            m_energyCost = new double[(int)Keyword.energy_cat_t.NUM_ECT];
+            m_energyTotalCost = new double[(int)Keyword.energy_form_t.NUM_EFT];
 
 
         }

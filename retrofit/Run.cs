@@ -28,10 +28,10 @@ namespace retrofit
         static Run()
         {
 
-            m_areas = new double[13];
-            m_ratios = new double[13];
-            m_factor = new double[12];
-            m_energyRate = new double[2];
+            m_areas = new double[(int)Building.BEE_BuildingFloorArea_T.NUM_BFAT];
+            m_ratios = new double[(int)Building.BEE_BuildingFloorArea_T.NUM_BFAT];
+            m_factor = new double[(int)Keyword.energy_cat_t.NUM_ECT];
+            m_energyRate = new double[(int)Keyword.energy_form_t.NUM_EFT];
 
             m_query = new Query();
             // m_options is still null here; initializeProgram passes the real option indices
@@ -151,7 +151,7 @@ namespace retrofit
             double area = m_areas[idx];
             // Area categories from index 8 upward are derived from m_areas[0], the building area,
             // times a fixed ratio for the building type, instead of being read from m_areas.
-            if (idx >= 8)
+            if (idx >= (int)Building.BEE_BuildingFloorArea_T.Wall_BFAT)
                 area = m_areas[0] * Building.BEE_AreaRatio[0][idx];
 
             for (int i = 0; i < 3; i++)
@@ -202,7 +202,7 @@ namespace retrofit
             int[][] empirical_index = new int[2][]{ 
                 new int[Keyword.m_input_code.Length], new int[Keyword.m_input_code.Length] };
             string[][] simulated_factor = new string[2][]{
-                new string[16], new string[16]};
+                new string[(int)Keyword.keyword_t.NUM_KWT], new string[(int)Keyword.keyword_t.NUM_KWT]};
 
             string[][] def_input_strs = new string[2][];
             def_input_strs[0] = input_strs[0];
@@ -273,7 +273,7 @@ namespace retrofit
             int[][] empirical_index = new int[2][]{ 
                 new int[Keyword.m_input_code.Length], new int[Keyword.m_input_code.Length] };
             string[][] simulated_factor = new string[2][]{
-                new string[16], new string[16]};
+                new string[(int)Keyword.keyword_t.NUM_KWT], new string[(int)Keyword.keyword_t.NUM_KWT]};
             parseInputs(input_strs, building_input, ref empirical_index, ref simulated_factor, err_list);
 
             for (int i = 0; i < 2; i++)
@@ -308,7 +308,7 @@ namespace retrofit
             int[][] empirical_index = new int[2][]{ 
                 new int[Keyword.m_input_code.Length], new int[Keyword.m_input_code.Length] };
             string[][] simulated_factor = new string[2][]{
-                new string[16], new string[16]};
+                new string[(int)Keyword.keyword_t.NUM_KWT], new string[(int)Keyword.keyword_t.NUM_KWT]};
 
             parseAnInput(0, input_strs, building_input, ref empirical_index, ref simulated_factor, err_list);
             empirical_factor[0] = calculateEnergyFactor(empirical_index[0], err_list);
@@ -393,9 +393,9 @@ namespace retrofit
                 return economic_out;
             }
 
-            if (economic.Length != 3)
+            if (economic.Length != (int)Cost.BEE_EconomyResult_T.NUM_ERT)
             {
-                err_list.Add("The output ecomonic data should be dimension of " + 3 + ".");
+                err_list.Add("The output ecomonic data should be dimension of " + (int)Cost.BEE_EconomyResult_T.NUM_ERT + ".");
 
                 return economic_out;
             }
@@ -436,9 +436,9 @@ namespace retrofit
 
         private static int[] indexingOptions(string[] option_str, List<string> err_list)
         {
-            int[] opt_in = new int[8];
+            int[] opt_in = new int[(int)interf.BEE_AnalysisOptionType_T.NUM_AO];
 
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < (int)interf.BEE_AnalysisOptionType_T.NUM_AO; i++)
             {
                 bool haveDone = false;
 
@@ -756,10 +756,10 @@ namespace retrofit
             GC.Collect();
             GC.WaitForPendingFinalizers();
 
-            m_factor = new double[12];
-            m_areas = new double[13];
-            m_ratios = new double[13];
-            m_energyRate = new double[2];
+            m_factor = new double[(int)Keyword.energy_cat_t.NUM_ECT];
+            m_areas = new double[(int)Building.BEE_BuildingFloorArea_T.NUM_BFAT];
+            m_ratios = new double[(int)Building.BEE_BuildingFloorArea_T.NUM_BFAT];
+            m_energyRate = new double[(int)Keyword.energy_form_t.NUM_EFT];
 
             m_query = new Query();
             m_al = new Algorithm(ref m_query, ref m_options);
@@ -1028,7 +1028,7 @@ namespace retrofit
                 int ratioIdx = Building.BEE_strBuildingFloorArea.IndexOf(m_measureList[i].dm_appliedArea);
 
                 // Effects on derived areas (index 8 and above) are scaled by that area's ratio.
-                if (ratioIdx >= 8)
+                if (ratioIdx >= (int)Building.BEE_BuildingFloorArea_T.Wall_BFAT)
                 {
                     effect_val = effect_val * m_ratios[ratioIdx];
                 }
