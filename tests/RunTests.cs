@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    public class JobTests : IDisposable
+    public class RunTests : IDisposable
     {
         private static readonly double[] economic = { 0.05, 20 };
         private static readonly double[] metered = { 1500, 5000 };
